@@ -197,5 +197,20 @@ namespace TelteBex
 			GeometryOut = child;
 			return GeometryOut;
 		}
+
+		/// <summary>
+		/// Performs a Glide Reflection on an arbitrary geometry object: the
+		/// mirror in XFormPl followed by a translation of half of XFormVec
+		/// </summary>
+		/// <returns>A glided Geometry wrapped in a GH_GeometricGooWrapper
+		/// form</returns>
+		internal GH_GeometricGooWrapper Glide()
+		{
+			GH_GeometricGooWrapper child = this.Geometry;
+			XForm = Transform.Translation(this.XFormVec / 2) * Transform.Mirror(XFormPl);
+			child.Transform(XForm);
+			GeometryOut = child;
+			return GeometryOut;
+		}
 	}
 }
