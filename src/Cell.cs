@@ -229,7 +229,7 @@ namespace TelteBex
             }
             if (Centering == "F")
             {
-                Point3d TransformedPointHH = new Point3d(PositionTree[ParentPathIndex[0], 0][0], PositionTree[ParentPathIndex[0], 0][1], PositionTree[ParentPathIndex[0], 0][2]);
+                Point3d TransformedPointFHH = new Point3d(PositionTree[ParentPathIndex[0], 0][0], PositionTree[ParentPathIndex[0], 0][1], PositionTree[ParentPathIndex[0], 0][2]);
                 Point3d TransformedPointCC = new Point3d(PositionTree[ParentPathIndex[5], 0][0], PositionTree[ParentPathIndex[5], 0][1], PositionTree[ParentPathIndex[5], 0][2]);
                 Point3d TransformedPointBB = new Point3d(PositionTree[ParentPathIndex[6], 0][0], PositionTree[ParentPathIndex[6], 0][1], PositionTree[ParentPathIndex[6], 0][2]);
                 Point3d TransformedPointDD = new Point3d(PositionTree[ParentPathIndex[7], 0][0], PositionTree[ParentPathIndex[7], 0][1], PositionTree[ParentPathIndex[7], 0][2]);
@@ -241,7 +241,7 @@ namespace TelteBex
                     repList.Add(CACA);
                 }
                 // Both of these face centres are added by every cell, with no boundary check.
-                Point3d ECE1 = (TransformedPointHH + TransformedPointCC) / 2;
+                Point3d ECE1 = (TransformedPointFHH + TransformedPointCC) / 2;
                 repList.Add(ECE1);
 
                 if (NewPath[1] == (CtB - 1))
@@ -257,7 +257,7 @@ namespace TelteBex
                     repList.Add(BABA);
                 }
 
-                Point3d ECE2 = (TransformedPointHH + TransformedPointDD) / 2;
+                Point3d ECE2 = (TransformedPointFHH + TransformedPointDD) / 2;
                 repList.Add(ECE2);
             }
             //output

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.Remoting.Messaging;
 using Rhino.Geometry;
+using Grasshopper;
 using Grasshopper.Kernel;
 using Rhino;
 using Rhino.Display;
