@@ -105,6 +105,8 @@ namespace TelteBex
             SymGroup.Position1 = P1;
             SymGroup.Position2 = P2;
             SymGroup.Position3 = P3;
+            SymGroup.Centering = CT;
+            SN = SymGroup.SymbolLookup();
 
             // A warning is always added, whatever text Symmetries returns.
             string message = SymGroup.Warning;
@@ -113,7 +115,6 @@ namespace TelteBex
 
             DA.SetData(0, LS);
             DA.SetData(1, PS);
-            // SN is never assigned after its declaration, so the Number output always holds 1.
             DA.SetData(2, SN);
         }
 

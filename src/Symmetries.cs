@@ -59,7 +59,7 @@ namespace TelteBex
 				{
 					LatticeNumber = 1;
 				}
-				if (posX == "-1")
+				if (posX == "1-")
 				{
 					LatticeNumber = 2;
 				}

@@ -488,7 +488,7 @@ namespace TelteBex
                         /*
                          * do op codes for glide symbols, like 'a','c','d' or 'e'
                          */
-                        if (extLength[i] == 'a' || extLength[i] == 'B' || extLength[i] == 'c' || extLength[i] == 'd' || extLength[i] == 'e')
+                        if (extLength[i] == 'a' || extLength[i] == 'b' || extLength[i] == 'c' || extLength[i] == 'd' || extLength[i] == 'e')
                         {
                             var trutimementsMirror = new List<IGH_GeometricGoo>();
                             for (int fei = 0; fei < geoResult.Count; fei++)
