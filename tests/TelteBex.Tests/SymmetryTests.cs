@@ -1,0 +1,65 @@
+using Xunit;
+
+namespace TelteBex.Tests
+{
+    public class SymmetryTests
+    {
+        /// <summary>A lattice of one cell with those edges and right angles, its Unit Cell Generator and a
+        /// Symmetry Operations copying the cell's Brep by the symbol.</summary>
+        static string[] Operations(string system, string symbol, int a, int b, int c)
+        {
+            return Canvas.Solve(
+                "lattice = Parallelepiped Lattice Generator",
+                "lattice.Edge A = " + a, "lattice.Edge B = " + b, "lattice.Edge C = " + c,
+                "lattice.Alpha = 1.5707963267948966", "lattice.Beta = 1.5707963267948966", "lattice.Gamma = 1.5707963267948966",
+                "cell = Unit Cell Generator",
+                "cell.Lattice = lattice.Lattice", "cell.Nodes = lattice.Nodes",
+                "cell.Lattice System = " + system, "cell.Centering Type = P",
+                "ops = Symmetry Operations",
+                "ops.Geometry = cell.CBB", "ops.Lattice System = " + system, "ops.Symbol = " + symbol,
+                "ops.Points = cell.CV", "ops.Unit Cell = cell.CBB");
+        }
+
+        [Fact]
+        public void SymmetryOperationsInvertsTheCellThroughItsFirstPointForTheImproperOne()
+        {
+            string[] lines = Operations("Triclinic", "P 1- 1 1", 1, 2, 3);
+
+            Assert.Equal("Brep 6 faces, box 0,0,0 to 1,2,3; Brep 6 faces, box -1,-2,-3 to 0,0,0", Canvas.Value(lines, "ops.Result"));
+        }
+
+        [Fact]
+        public void SymmetryOperationsRotatesAboutAFourFoldAxisAndMirrors()
+        {
+            Assert.Equal("Brep 6 faces, box 0,0,0 to 1,1,2; Brep 6 faces, box -1,0,0 to 0,1,2; "
+                + "Brep 6 faces, box -1,-1,0 to 0,0,2; Brep 6 faces, box 0,-1,0 to 1,0,2",
+                Canvas.Value(Operations("Tetragonal", "P 4 1 1", 1, 1, 2), "ops.Result"));
+            Assert.Equal("Brep 6 faces, box 0,0,0 to 1,2,3; Brep 6 faces, box -1,0,0 to 0,2,3; "
+                + "Brep 6 faces, box 0,-2,-3 to 1,0,0; Brep 6 faces, box -1,-2,-3 to 0,0,0",
+                Canvas.Value(Operations("Orthorhombic", "P 2/m 1 1", 1, 2, 3), "ops.Result"));
+        }
+
+        [Fact]
+        public void SymmetryOperationsGlidesInThePlaneTheSlashSets()
+        {
+            // the 2-fold copy, then each mirrored in the A-B plane and moved by half of A
+            Assert.Equal("Brep 6 faces, box 0,0,0 to 1,2,3; Brep 6 faces, box 0.5,0,-3 to 1.5,2,0; "
+                + "Brep 6 faces, box 0,-2,-3 to 1,0,0; Brep 6 faces, box 0.5,-2,0 to 1.5,0,3",
+                Canvas.Value(Operations("Orthorhombic", "P 2/b 1 1", 1, 2, 3), "ops.Result"));
+        }
+
+        [Fact]
+        public void SymbolComposerJoinsThePositionsAndLooksUpTheNumber()
+        {
+            string[] lines = Canvas.Solve(
+                "bar = Position Composer", "bar.N = 1", "bar.Rotation Modifier = -1", "bar.Slash = false",
+                "inverted = Symbol Composer", "inverted.CT = P", "inverted.LS = Triclinic", "inverted.P1 = bar.Position",
+                "plain = Symbol Composer", "plain.CT = P", "plain.P1 = 1");
+
+            Assert.Equal("P 1- 1 1", Canvas.Value(lines, "inverted.Symbol"));
+            Assert.Equal("2", Canvas.Value(lines, "inverted.Number"));
+            Assert.Equal("P 1 1 1", Canvas.Value(lines, "plain.Symbol"));
+            Assert.Equal("1", Canvas.Value(lines, "plain.Number"));
+        }
+    }
+}
