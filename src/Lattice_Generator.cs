@@ -201,9 +201,9 @@ namespace TelteBex
 
                 if (transformState)
                 {
-                    // The plane mapping is used only when all three origin coordinates are
-                    // nonzero. Otherwise the untransformed positions pass through.
-                    if (BP.OriginX != 0 && BP.OriginY != 0 && BP.OriginZ != 0)
+                    // The plane mapping is used when the plane's origin is not the world
+                    // origin. Otherwise the untransformed positions pass through.
+                    if (BP.OriginX != 0 || BP.OriginY != 0 || BP.OriginZ != 0)
                     {
                         Transform transform = Transform.PlaneToPlane(Plane.WorldXY, BP);
 

@@ -139,7 +139,7 @@ namespace TelteBex
 
                     for (i = 0; i <= 1; i++)
                     {
-                        dx = i * edA * ctA + (j * edB * ctB * Math.Cos(gamma) + k * edA * ctC * Math.Cos(beta));
+                        dx = i * edA * ctA + (j * edB * ctB * Math.Cos(gamma) + k * edC * ctC * Math.Cos(beta));
                         Point3d pt = new Point3d(dx, dy, dz);
                         if(alignPlane == true) { pt.Transform(tr); }
                         p.Add(pt);
