@@ -95,9 +95,9 @@ namespace TelteBex
             if (quotient == 0)
             {
                 j = alphaIndex;
-                // When everything fits in one pass of the alphabet, the count equals the
-                // remainder, so j runs from alphaIndex for letterCount letters.
-                for (j = alphaIndex; j < (remainder + alphaIndex); j++)
+                // When everything fits in one pass of the alphabet, the remainder is
+                // alphaIndex + letterCount, so j runs from alphaIndex for letterCount letters.
+                for (j = alphaIndex; j < remainder; j++)
                 {
                     lastIndex = enteredLetters[j].ToString();
                     returnedLetters.Add(lastIndex);
