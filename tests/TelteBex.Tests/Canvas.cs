@@ -26,6 +26,14 @@ namespace TelteBex.Tests
             return line.Substring(Math.Min(line.Length, name.Length + 3));
         }
 
+        /// <summary>Places one component as c, gives it the inputs ("Name = value") and returns the
+        /// printed value of one output.</summary>
+        internal static string Output(string component, string output, params string[] inputs)
+        {
+            string[] lines = Solve(new[] { "c = " + component }.Concat(inputs.Select(i => "c." + i)).ToArray());
+            return Value(lines, "c." + output);
+        }
+
         internal static string[] List()
         {
             var output = new StringWriter();

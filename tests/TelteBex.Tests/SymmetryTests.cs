@@ -61,5 +61,30 @@ namespace TelteBex.Tests
             Assert.Equal("P 1 1 1", Canvas.Value(lines, "plain.Symbol"));
             Assert.Equal("1", Canvas.Value(lines, "plain.Number"));
         }
+
+        [Fact]
+        public void PositionComposerWritesAxisScrewSlashAndPlane()
+        {
+            Assert.Equal("4^2/m", Canvas.Output("Position Composer", "Position", "N = 4", "Rotation Modifier = 2", "Slash = true", "Mirror Plane = m"));
+        }
+
+        [Fact]
+        public void PositionComposerSubstitutesValuesOutsideTheSpaceGroups()
+        {
+            string[] lines = Canvas.Solve(
+                "axis = Position Composer", "axis.N = 5", "axis./ = false",
+                "modifier = Position Composer", "modifier.N = 2", "modifier.Rotation Modifier = 7", "modifier./ = false",
+                "screw = Position Composer", "screw.N = 4", "screw.Rotation Modifier = 5", "screw./ = false",
+                "plane = Position Composer", "plane.N = 2", "plane./ = false", "plane.m = x");
+
+            Assert.Equal("1", Canvas.Value(lines, "axis.Position"));
+            Assert.Contains("axis: Error: The only allowable values in Space Groups are 1,2,3,4, and 6. A value of 1 has been supplied.", lines);
+            Assert.Equal("2", Canvas.Value(lines, "modifier.Position"));
+            Assert.Contains(lines, l => l.StartsWith("modifier: Error: The only allowable values in Space Groups are -1 to 5."));
+            Assert.Equal("4^3", Canvas.Value(lines, "screw.Position"));
+            Assert.Contains(lines, l => l.StartsWith("screw: Error: Screw Axis Subscript must be less than"));
+            Assert.Equal("2", Canvas.Value(lines, "plane.Position"));
+            Assert.Contains(lines, l => l.StartsWith("plane: Error: The only allowable mirror planes"));
+        }
     }
 }
