@@ -50,7 +50,7 @@ namespace Grasshopper.Kernel
 
     public static class GH_Convert
     {
-        public static bool ToGHBrep(object data, GH_Conversion conversion_level, ref GH_Brep target)
+        public static bool ToGHBrep(object data, GH_Conversion conversion, ref GH_Brep target)
         {
             if (!(data is Brep brep))
             {
