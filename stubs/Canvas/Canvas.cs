@@ -187,6 +187,7 @@ namespace Canvas
         private static object Literal(GH_Param param, string text)
         {
             double[] numbers = Numbers(text, ",");
+            Point3d? point = numbers?.Length == 3 ? new Point3d(numbers[0], numbers[1], numbers[2]) : (Point3d?)null;
             switch (param.Kind)
             {
                 case "Integer":
@@ -205,14 +206,14 @@ namespace Canvas
                     double[] ends = Numbers(text, " to ");
                     return ends?.Length == 2 ? (object)new Interval(ends[0], ends[1]) : null;
                 case "Point":
-                    return numbers?.Length == 3 ? (object)new Point3d(numbers[0], numbers[1], numbers[2]) : null;
+                    return point;
                 case "Plane":
-                    if (numbers?.Length != 3)
+                    if (point == null)
                     {
                         return null;
                     }
                     Plane plane = Plane.WorldXY;
-                    plane.Origin = new Point3d(numbers[0], numbers[1], numbers[2]);
+                    plane.Origin = point.Value;
                     return plane;
                 default:
                     return null;
