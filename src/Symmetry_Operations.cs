@@ -70,6 +70,7 @@ namespace TelteBex
             var pointZs = new List<Point3d>();
             var baseBrep = new Brep();
             var geoResult = new List<IGH_GeometricGoo>();
+            var geoOutput = new List<IGH_GeometricGoo>();
 
             //variables for Symmetry Operation
             //principle symmetry translations
@@ -147,13 +148,8 @@ namespace TelteBex
             }
             if (latSys == "Monoclinic")
             {
-                // Monoclinic sets only ePoint0, so ePoint1 and ePoint2 stay zero vectors in
-                // origVec.
-                ePoint0 = eVecP1;
-                //orthagonal constraint
-                eVecP1.Unitize();
-                planeA.Origin = points[0];
-                planeA.ZAxis = ePoint0;
+                // Monoclinic takes the axes A, B and C and their planes for positions 1 to 3, set
+                // with Orthorhombic's below.
             }
             else
             {
@@ -164,7 +160,7 @@ namespace TelteBex
                 var bVar = symList[2];
                 var cVar = symList[3];
             }
-            if (latSys == "Orthorhombic")
+            if (latSys == "Orthorhombic" || latSys == "Monoclinic")
             {
                 // The ePoint values are copied before the Unitize calls below. Vector3d is a
                 // struct, so origVec keeps the full cell lengths that the screw translations
@@ -224,7 +220,7 @@ namespace TelteBex
                 // symOp.XFormBP is set to the current origin, so every operation on symOp in this
                 // pass works about this origin.
                 symOp.XFormBP = pointZs[t];
-                if (latSys == "Orthorhombic")
+                if (latSys == "Orthorhombic" || latSys == "Monoclinic")
                 {
                     planeA.Origin = pointZs[t];
                     planeA.XAxis = eVecP1;
@@ -284,7 +280,9 @@ namespace TelteBex
                 planesOrig.Insert(1, planeB);
                 planesOrig.Insert(2, planeC);
                 ////converts object, subclassing GH_GeometricGooWrapper, into base IGH_GeometricGoo
-                geoResult.AddRange(geo);
+                // Each origin starts again from the input geometry, so no origin transforms the
+                // results of an earlier one.
+                geoResult = new List<IGH_GeometricGoo>(geo);
                 var tempList = new List<IGH_GeometricGoo>();
                 // Positions 1 to 3 of the symbol pair with origVec[r-1] and planesOrig[r-1].
                 for (int r = 1; r < 4; r++)
@@ -316,12 +314,9 @@ namespace TelteBex
                             if (extLength[i] == '-')
                             {
                                 // This branch reads the character before '-'. It only inverts when
-                                // that character is '1', as in "1-".
-                                if (extLength[i - 1] != '1')
-                                {
-                                    break;
-                                }
-                                else
+                                // that character is '1', as in "1-"; after another digit, as in
+                                // "4-", the rotoinversion block below applies it.
+                                if (extLength[i - 1] == '1')
                                 {
                                     //creates a new container to store the mirrored results
                                     var tempList2 = new List<IGH_GeometricGoo>();
@@ -448,11 +443,12 @@ namespace TelteBex
                             for (int geoIndex = geoResult.Count / rots; geoIndex < geoResult.Count; geoIndex++)
                             {
                                 Transform trTile = new Transform();
-                                // The product and the modulo are integer operations, and only the
-                                // final division is floating point. For example, with rots 4 and
-                                // tankards 1, indices 1, 2 and 3 move by 1/4, 2/4 and 3/4 of the
-                                // full-length vector.
-                                Double trFactor = (geoIndex * tankards % rots) / ((Double)rots);
+                                // Each item's rots-1 copies follow one another, so a copy's rotation
+                                // index is its place among them plus one. The product and the modulo
+                                // are integer operations, and only the final division is floating
+                                // point. For example, with rots 4 and tankards 1, rotations 1, 2 and
+                                // 3 of each item move by 1/4, 2/4 and 3/4 of the full-length vector.
+                                Double trFactor = (((geoIndex - geoResult.Count / rots) % (rots - 1) + 1) * tankards % rots) / ((Double)rots);
                                 trTile = Transform.Translation(vector * trFactor);
                                 geoResult[geoIndex].Transform(trTile);
                             }
@@ -509,10 +505,10 @@ namespace TelteBex
                         }
                     }
                 }
-
+                geoOutput.AddRange(geoResult);
             }
-            // The output is the accumulated list for all origins and positions.
-            DA.SetDataList(0, geoResult);
+            // The output is each origin's originals and copies, one origin after another.
+            DA.SetDataList(0, geoOutput);
         }
         /// <summary>
         /// Gets the unique ID for this component. Do not change this ID after release.

@@ -1,23 +1,25 @@
+using System.Linq;
 using Xunit;
 
 namespace TelteBex.Tests
 {
     public class SymmetryTests
     {
-        /// <summary>A lattice of one cell with those edges and right angles, its Unit Cell Generator and a
-        /// Symmetry Operations copying the cell's Brep by the symbol.</summary>
-        static string[] Operations(string system, string symbol, int a, int b, int c)
+        /// <summary>A lattice of one cell with those edges and right angles, its Unit Cell Generator centred
+        /// as the symbol's first letter says and a Symmetry Operations copying the cell's Brep by the
+        /// symbol; more lines may follow.</summary>
+        static string[] Operations(string system, string symbol, int a, int b, int c, params string[] more)
         {
-            return Canvas.Solve(
+            return Canvas.Solve(new[] {
                 "lattice = Parallelepiped Lattice Generator",
                 "lattice.Edge A = " + a, "lattice.Edge B = " + b, "lattice.Edge C = " + c,
                 "lattice.Alpha = 1.5707963267948966", "lattice.Beta = 1.5707963267948966", "lattice.Gamma = 1.5707963267948966",
                 "cell = Unit Cell Generator",
                 "cell.Lattice = lattice.Lattice", "cell.Nodes = lattice.Nodes",
-                "cell.Lattice System = " + system, "cell.Centering Type = P",
+                "cell.Lattice System = " + system, "cell.Centering Type = " + symbol[0],
                 "ops = Symmetry Operations",
                 "ops.Geometry = cell.CBB", "ops.Lattice System = " + system, "ops.Symbol = " + symbol,
-                "ops.Points = cell.CV", "ops.Unit Cell = cell.CBB");
+                "ops.Points = cell.CV", "ops.Unit Cell = cell.CBB" }.Concat(more).ToArray());
         }
 
         [Fact]
@@ -37,6 +39,34 @@ namespace TelteBex.Tests
             Assert.Equal("Brep 6 faces, box 0,0,0 to 1,2,3; Brep 6 faces, box -1,0,0 to 0,2,3; "
                 + "Brep 6 faces, box 0,-2,-3 to 1,0,0; Brep 6 faces, box -1,-2,-3 to 0,0,0",
                 Canvas.Value(Operations("Orthorhombic", "P 2/m 1 1", 1, 2, 3), "ops.Result"));
+            // the rotoinversion: the 90 and 270 degree copies inverted through the first point
+            Assert.Equal("Brep 6 faces, box 0,0,0 to 1,1,2; Brep 6 faces, box 0,-1,-2 to 1,0,0; "
+                + "Brep 6 faces, box -1,-1,0 to 0,0,2; Brep 6 faces, box -1,0,-2 to 0,1,0",
+                Canvas.Value(Operations("Tetragonal", "P 4- 1 1", 1, 1, 2), "ops.Result"));
+            // Monoclinic's second position turns about B and mirrors across it
+            Assert.Equal("Brep 6 faces, box 0,0,0 to 1,2,3; Brep 6 faces, box 0,-2,0 to 1,0,3; "
+                + "Brep 6 faces, box -1,0,-3 to 0,2,0; Brep 6 faces, box -1,-2,-3 to 0,0,0",
+                Canvas.Value(Operations("Monoclinic", "P 1 2/m 1", 1, 2, 3), "ops.Result"));
+        }
+
+        [Fact]
+        public void SymmetryOperationsCopiesTheInputAboutEachOriginOfACentredCell()
+        {
+            // about the first point, then about the C-face centre at the top, each from the input alone
+            Assert.Equal("Brep 6 faces, box 0,0,0 to 1,2,3; Brep 6 faces, box 0,0,-3 to 1,2,0; "
+                + "Brep 6 faces, box 0,0,0 to 1,2,3; Brep 6 faces, box 0,0,3 to 1,2,6",
+                Canvas.Value(Operations("Orthorhombic", "C 2 1 1", 1, 2, 3), "ops.Result"));
+        }
+
+        [Fact]
+        public void SymmetryOperationsMovesEveryItemsScrewCopiesByTheirRotation()
+        {
+            string[] lines = Operations("Tetragonal", "P 4^1 1 1", 1, 1, 2, "ops.Geometry = cell.CBB");
+
+            Assert.Equal("Brep 6 faces, box 0,0,0 to 1,1,2; Brep 6 faces, box 0,0,0 to 1,1,2; "
+                + "Brep 6 faces, box -1,0,0.5 to 0,1,2.5; Brep 6 faces, box -1,-1,1 to 0,0,3; Brep 6 faces, box 0,-1,1.5 to 1,0,3.5; "
+                + "Brep 6 faces, box -1,0,0.5 to 0,1,2.5; Brep 6 faces, box -1,-1,1 to 0,0,3; Brep 6 faces, box 0,-1,1.5 to 1,0,3.5",
+                Canvas.Value(lines, "ops.Result"));
         }
 
         [Fact]
