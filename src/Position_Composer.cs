@@ -42,9 +42,8 @@ namespace TelteBex
             pManager.AddIntegerParameter("Rotation Modifier", "n̄ₙ", "Modifies the Rotational Symmetry provided in N. Allowable values are -1 to 5. " +
                 "-1 represents a bar (or macron) over N, for Improper Rotations (aka Roto-Inversions). 0 (Default) represents no Modifier. 1-5 represent the Screw Axis operations " +
                 "(aka Roto-Translation). Concise reference forthcoming. Until then, refer to a crystallography text for more information.", GH_ParamAccess.item, 0);
-            // No default is supplied here, unlike the other inputs.
             pManager.AddBooleanParameter("Slash", "/", "False (default) = if Mirror Plane(s) are present from input 'm,' Planes are parallel to Axis. " +
-                "True = Mirror Plane(s) perpendicular to axis.", GH_ParamAccess.item);
+                "True = Mirror Plane(s) perpendicular to axis.", GH_ParamAccess.item, false);
             pManager.AddTextParameter("Mirror Plane", "m", "Input letter of any mirror planes present in the Symmetry Group. 0 (no Mirror Planes) is the default. " +
                 "Other allowable values are for Glide Reflection operations (Mirror-Translations) - a, b, c, n, d, or e. Concise reference forthcoming. Until then, refer to a crystallography text for more information.", GH_ParamAccess.item, "0");
 
@@ -118,13 +117,12 @@ namespace TelteBex
                 Perpen = false;
             }
 
-            // Any value outside this list is replaced with "0". This check runs after the slash
-            // has already been cleared for a "0" plane, so an invalid letter combined with a true
-            // slash can still leave a slash in the result.
+            // Any value outside this list is replaced with "0", and its slash is dropped as well.
             if (Planes != "0" && Planes != "a" && Planes != "b" && Planes != "c" && Planes != "d" && Planes != "e" && Planes != "m" && Planes != "n")
             {
                 AddRuntimeMessage(GH_RuntimeMessageLevel.Error, "The only allowable mirror planes in Space Groups are m (mirror plane), a, b, c, n, d, and e. A value of 0 (no modification to rotations) has been supplied.");
                 Planes = "0";
+                Perpen = false;
             }
 
             if (Perpen == true)

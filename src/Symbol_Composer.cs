@@ -108,9 +108,12 @@ namespace TelteBex
             SymGroup.Centering = CT;
             SN = SymGroup.SymbolLookup();
 
-            // A warning is always added, whatever text Symmetries returns.
+            // A warning is added only when Symmetries has set one.
             string message = SymGroup.Warning;
-            AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, message);
+            if (!string.IsNullOrEmpty(message))
+            {
+                AddRuntimeMessage(GH_RuntimeMessageLevel.Warning, message);
+            }
 
 
             DA.SetData(0, LS);

@@ -118,7 +118,7 @@ namespace TelteBex
 		/// did not generate results</returns>
 		internal string SymbolWarning()
 		{
-			string str = this.Centering;
+			string str = this.LatticeSystem;
 			string bStr = "This is not a valid Symbol for the ";
 			string eStr = "Symmetry Group.";
 			Warning = bStr + " " + str + " " + eStr;

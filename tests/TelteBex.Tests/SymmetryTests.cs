@@ -90,12 +90,15 @@ namespace TelteBex.Tests
             Assert.Equal("2", Canvas.Value(lines, "inverted.Number"));
             Assert.Equal("P 1 1 1", Canvas.Value(lines, "plain.Symbol"));
             Assert.Equal("1", Canvas.Value(lines, "plain.Number"));
+            Assert.DoesNotContain(lines, l => l.Contains("Warning"));
         }
 
         [Fact]
         public void PositionComposerWritesAxisScrewSlashAndPlane()
         {
             Assert.Equal("4^2/m", Canvas.Output("Position Composer", "Position", "N = 4", "Rotation Modifier = 2", "Slash = true", "Mirror Plane = m"));
+            // the slash left unconnected is false
+            Assert.Equal("2m", Canvas.Output("Position Composer", "Position", "N = 2", "Mirror Plane = m"));
         }
 
         [Fact]
