@@ -67,21 +67,21 @@ namespace TelteBex
                 LSysNew.Add("Triclinic");
                 // val2 records which two axes form the basis plane; for Monoclinic it is the plane
                 // containing the odd angle.
-                val2 = "CA";
+                val2 = "BC";
             }
 
             else if (EdA != EdB && EdA != EdC && EdB != EdC && Alpha == RhinoMath.HalfPI && Beta != RhinoMath.HalfPI && Gamma == RhinoMath.HalfPI)
             {
                 LSysNew.Add("Monoclinic");
                 LSysNew.Add("Triclinic");
-                val2 = "AB";
+                val2 = "CA";
             }
 
             else if (EdA != EdB && EdA != EdC && EdB != EdC && Alpha == RhinoMath.HalfPI && Beta == RhinoMath.HalfPI && Gamma != RhinoMath.HalfPI)
             {
                 LSysNew.Add("Monoclinic");
                 LSysNew.Add("Triclinic");
-                val2 = "BC";
+                val2 = "AB";
             }
 
             else if (EdA != EdB && EdA != EdC && EdB != EdC && Alpha == RhinoMath.HalfPI && Beta == RhinoMath.HalfPI && Gamma == RhinoMath.HalfPI)

@@ -66,8 +66,9 @@ namespace TelteBex.Tests
 
         [Theory]
         [InlineData("1", "2", "3", "1", "1.2", "1.4", "Triclinic", "AB")]
-        [InlineData("1", "2", "3", "1", Right, Right, "Monoclinic; Triclinic", "CA")]
-        [InlineData("1", "2", "3", Right, Right, "1", "Monoclinic; Triclinic", "BC")]
+        [InlineData("1", "2", "3", "1", Right, Right, "Monoclinic; Triclinic", "BC")]
+        [InlineData("1", "2", "3", Right, "1", Right, "Monoclinic; Triclinic", "CA")]
+        [InlineData("1", "2", "3", Right, Right, "1", "Monoclinic; Triclinic", "AB")]
         [InlineData("1", "2", "3", Right, Right, Right, "Orthorhombic; Monoclinic; Triclinic", "AB")]
         [InlineData("1", "2", "1", Right, Right, Right, "Tetragonal; Orthorhombic; Monoclinic; Triclinic", "CA")]
         [InlineData("1", "1", "1", "1", "1", "1", "Rhombohedral; Triclinic", "AB")]
