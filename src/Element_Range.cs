@@ -70,9 +70,9 @@ namespace TelteBex
             // Bout is the step count; it also overwrites Element.
             Bout = Element = Element - 1;
 
-            // A count of 1 gives 0 steps, which divides by zero and outputs a single non-finite
-            // value. A count of 0 or less outputs an empty list.
-            double Steps = (Domain[1] - Domain[0]) / Bout;
+            // A count of 1 gives 0 steps and a step of 0, so the single value is the domain start.
+            // A count of 0 or less outputs an empty list.
+            double Steps = Bout == 0 ? 0 : (Domain[1] - Domain[0]) / Bout;
             // Using <= includes both domain ends; domain 0 to 1 with 5 elements gives 0, 0.25,
             // 0.5, 0.75, 1.
             for (int i = 0; i <= Bout; i++)

@@ -99,9 +99,9 @@ namespace TelteBex
                         {
                             for (int s = 0; s < i; s++)
                             {
-                                // The parameter steps by 1/F, so it reaches (F-1)/F and never 1.
-                                // With F=0 the inner loop does not run.
-                                NormlParam = s * (1.0 / i);
+                                // The parameter steps by 1/(F-1), so its F values run from 0 to 1;
+                                // one frame gives 0. With F=0 the inner loop does not run.
+                                NormlParam = s * (1.0 / Math.Max(i - 1, 1));
 
 
                                 if (InA < InputCounter)

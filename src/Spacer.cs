@@ -132,9 +132,9 @@ namespace TelteBex
                     //For each point after that point in P's list  (j+n) 
                     for (int k = j + 1; k < IterativePoints.Count; k++)
                     {
-                        // InRadii needs at least as many entries as there are points. A shorter
-                        // list throws on the first pair.
-                        double RadiiSum = InRadii[j] + InRadii[k];
+                        // A radii list shorter than the points repeats its last radius, as
+                        // Grasshopper does with a shorter list.
+                        double RadiiSum = InRadii[Math.Min(j, InRadii.Count - 1)] + InRadii[Math.Min(k, InRadii.Count - 1)];
                         // Point j has already been projected, but point k may not be yet, so the
                         // distance mixes a projected point with an unprojected one.
                         double Distance = ProjectPoint.DistanceTo(IterativePoints[k]);

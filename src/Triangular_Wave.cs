@@ -74,9 +74,9 @@ namespace TelteBex
             // The number of steps is one less than the number of elements; 2 elements give 1 step.
             int Elements = Reps - 1;
 
-            // With 1 element the step count is 0, which divides by zero; the step becomes infinity
-            // or NaN.
-            double Steps = (Domain[1] - Domain[0]) / Elements;
+            // With 1 element the step count is 0 and so is the step, so the one value is the domain
+            // start.
+            double Steps = Elements == 0 ? 0 : (Domain[1] - Domain[0]) / Elements;
 
             for (int j = 0; j < Elemss; j++)
             {

@@ -65,6 +65,7 @@ namespace TelteBex.Tests
         public void ElementRangeGivesThatManyValuesIncludingBothEnds()
         {
             Assert.Equal("0; 0.25; 0.5; 0.75; 1", Canvas.Output("Element Range", "Range", "D = 0 to 1", "E = 5"));
+            Assert.Equal("2", Canvas.Output("Element Range", "Range", "D = 2 to 5", "E = 1"));
         }
 
         [Fact]
@@ -103,7 +104,7 @@ namespace TelteBex.Tests
         {
             string[] lines = Canvas.Solve("c = Multi-Counter", "c.i = 3", "c.F = 2", "c.A = 2");
 
-            Assert.Equal("0.5", Canvas.Value(lines, "c.Normalized Parameter"));
+            Assert.Equal("1", Canvas.Value(lines, "c.Normalized Parameter"));
             Assert.Equal("{1;0;0}", Canvas.Value(lines, "c.Path"));
         }
 
@@ -114,11 +115,15 @@ namespace TelteBex.Tests
                 "box = Parallelepiped Bounding Box Generator",
                 "box.Alpha = 1.5707963267948966", "box.Beta = 1.5707963267948966", "box.Gamma = 1.5707963267948966",
                 "c = Surface Spacer", "c.Reset = false", "c.Base BRep = box.Bounding Parallelepiped",
-                "c.Starting Positions = 0.5,0.5,0; 0.6,0.5,0", "c.Radii = 0.5; 0.5");
+                "c.Starting Positions = 0.5,0.5,0; 0.6,0.5,0", "c.Radii = 0.5; 0.5",
+                "one = Surface Spacer", "one.Reset = false", "one.Base BRep = box.Bounding Parallelepiped",
+                "one.Starting Positions = 0.5,0.5,0; 0.6,0.5,0; 0.7,0.5,0", "one.Radii = 0.1");
 
             // each moves 0.45 apart; the second is pulled back onto the box
             Assert.Equal("0.05,0.5,0; 1,0.5,0", Canvas.Value(lines, "c.Final Positions"));
             Assert.Equal("origin 0.05,0.5,0 xaxis 1,0,0 yaxis 0,1,0; origin 1,0.5,0 xaxis 1,0,0 yaxis 0,1,0", Canvas.Value(lines, "c.Frames"));
+            // one radius serves every point
+            Assert.Equal("0.475,0.5,0; 0.6,0.5,0; 0.725,0.5,0", Canvas.Value(lines, "one.Final Positions"));
         }
     }
 }
