@@ -382,17 +382,17 @@ namespace TelteBex
                             {
                                 var tempList3 = new List<IGH_GeometricGoo>();
                                 var intIndexer = 0;
-                                // For counts 2 and 6, only the even-indexed items are kept and
-                                // each is paired with its inversion, so the count is unchanged. A
-                                // count of 3 is doubled by mirroring in planeZ. For a count of 4,
-                                // items 1 and 3 are inverted in place. Any other count only sets
-                                // the flag.
+                                // For counts 2 and 6, the even-indexed items are kept and each is
+                                // followed by the inversion of the next, so the count is unchanged.
+                                // A count of 3 is doubled by pairing each item with its inversion.
+                                // For a count of 4, items 1 and 3 are inverted in place. Any other
+                                // count only sets the flag.
                                 if (geoResult.Count == 6 || geoResult.Count == 2)
                                 {
                                     for (intIndexer = 0; intIndexer < geoResult.Count; intIndexer = intIndexer + 2)
                                     {
                                         //here is the sub that duplicates the elements
-                                        IGH_GeometricGoo dupItem = geoResult[intIndexer].DuplicateGeometry();
+                                        IGH_GeometricGoo dupItem = geoResult[intIndexer + 1].DuplicateGeometry();
                                         //we then create a new transformation operation to invert the duplicated element
                                         Transform trInvi = new Transform();
                                         trInvi = Transform.Scale(pointZs[t], -1);
@@ -409,9 +409,9 @@ namespace TelteBex
                                     {
                                         //here is the sub that duplicates the elements
                                         IGH_GeometricGoo dupItem = geoResult[intIndexer].DuplicateGeometry();
-                                        //we then create a new transformation operation to mirror the duplicated element
+                                        //we then create a new transformation operation to invert the duplicated element
                                         Transform trCubed = new Transform();
-                                        trCubed = Transform.Mirror(planeZ);
+                                        trCubed = Transform.Scale(pointZs[t], -1);
                                         dupItem.Transform(trCubed);
                                         tempList3.Add(geoResult[intIndexer]);
                                         tempList3.Add(dupItem);

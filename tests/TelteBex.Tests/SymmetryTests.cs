@@ -43,6 +43,11 @@ namespace TelteBex.Tests
             Assert.Equal("Brep 6 faces, box 0,0,0 to 1,1,2; Brep 6 faces, box 0,-1,-2 to 1,0,0; "
                 + "Brep 6 faces, box -1,-1,0 to 0,0,2; Brep 6 faces, box -1,0,-2 to 0,1,0",
                 Canvas.Value(Operations("Tetragonal", "P 4- 1 1", 1, 1, 2), "ops.Result"));
+            // -2 is the mirror across the axis, and -3 pairs each 3-fold copy with its inversion
+            Assert.Equal("Brep 6 faces, box 0,0,0 to 1,2,3; Brep 6 faces, box -1,0,0 to 0,2,3",
+                Canvas.Value(Operations("Orthorhombic", "P 2- 1 1", 1, 2, 3), "ops.Result"));
+            Assert.StartsWith("Brep 6 faces, box 0,0,0 to 1,1,2; Brep 6 faces, box -1,-1,-2 to 0,0,0; ",
+                Canvas.Value(Operations("Trigonal", "P 3- 1 1", 1, 1, 2), "ops.Result"));
             // Monoclinic's second position turns about B and mirrors across it
             Assert.Equal("Brep 6 faces, box 0,0,0 to 1,2,3; Brep 6 faces, box 0,-2,0 to 1,0,3; "
                 + "Brep 6 faces, box -1,0,-3 to 0,2,0; Brep 6 faces, box -1,-2,-3 to 0,0,0",
