@@ -69,19 +69,19 @@ namespace TelteBex
                 correctedLetter = givenLetter.ToLower();
             }
             char[] inputData = correctedLetter.ToCharArray();
-            char[] enteredLetters = new char[26];
+            char[] alphabet = new char[26];
             if (capState)
             {
-                enteredLetters = uppercaseCharsEn;
+                alphabet = uppercaseCharsEn;
             }
             else
             {
-                enteredLetters = lowercaseCharsEn;
+                alphabet = lowercaseCharsEn;
             }
 
             // A character outside the alphabet gives -1, which shifts every index below by one. An
             // empty Start has no first character to read.
-            int alphaIndex = Array.IndexOf(enteredLetters, inputData[0]);
+            int alphaIndex = Array.IndexOf(alphabet, inputData[0]);
 
             int i = 0;
             int j = 0;
@@ -90,48 +90,43 @@ namespace TelteBex
             // Starting at 'x' (23) with count 5 gives 28 / 26 = quotient 1, remainder 2. That
             // yields x, y, z, then aa, ab.
             quotient = Math.DivRem(alphaIndex + letterCount, 26, out remainder);
-            string firstIndex = "";
-            string lastIndex = "";
+            string firstLetter = "";
+            string lastLetter = "";
             if (quotient == 0)
             {
-                j = alphaIndex;
                 // When everything fits in one pass of the alphabet, the remainder is
                 // alphaIndex + letterCount, so j runs from alphaIndex for letterCount letters.
                 for (j = alphaIndex; j < remainder; j++)
                 {
-                    lastIndex = enteredLetters[j].ToString();
-                    returnedLetters.Add(lastIndex);
+                    lastLetter = alphabet[j].ToString();
+                    returnedLetters.Add(lastLetter);
                 }
             }
             if (quotient > 0)
             {
-                j = alphaIndex;
                 for (j = alphaIndex; j < 26; j++)
                 {
-                    lastIndex = enteredLetters[j].ToString();
-                    returnedLetters.Add(lastIndex);
+                    lastLetter = alphabet[j].ToString();
+                    returnedLetters.Add(lastLetter);
                 }
-                i = 0;
                 // Each full extra pass of 26 uses prefix letters a, b, … in turn. Labels therefore
                 // never exceed two characters.
                 for (i = 0; i < (quotient - 1); i++)
                 {
-                    j = 0;
                     for (j = 0; j < 26; j++)
                     {
-                        firstIndex = enteredLetters[i].ToString();
-                        lastIndex = enteredLetters[j].ToString();
-                        returnedLetters.Add(firstIndex + lastIndex);
+                        firstLetter = alphabet[i].ToString();
+                        lastLetter = alphabet[j].ToString();
+                        returnedLetters.Add(firstLetter + lastLetter);
                     }
                 }
 
                 i = quotient - 1;
-                j = 0;
                 for (j = 0; j < remainder; j++)
                 {
-                    firstIndex = enteredLetters[i].ToString();
-                    lastIndex = enteredLetters[j].ToString();
-                    returnedLetters.Add(firstIndex + lastIndex);
+                    firstLetter = alphabet[i].ToString();
+                    lastLetter = alphabet[j].ToString();
+                    returnedLetters.Add(firstLetter + lastLetter);
                 }
             }
             DA.SetDataList(0, returnedLetters);

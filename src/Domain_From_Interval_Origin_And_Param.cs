@@ -67,11 +67,8 @@ namespace TelteBex
             {
                 // The start lies t widths below the origin and the end lies (1 - t) widths above
                 // it. Width 10, origin 0 and t 0.25 give -2.5 to 7.5.
-                double DivAB = (Origin - (t * Width));
-                DW[0] = DivAB;
-
-                double DivCD = (Origin + ((1 - t) * Width));
-                DW[1] = DivCD;
+                DW[0] = Origin - (t * Width);
+                DW[1] = Origin + ((1 - t) * Width);
 
 
             }

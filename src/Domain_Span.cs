@@ -53,7 +53,7 @@ namespace TelteBex
         /// to store data in output parameters.</param>
         protected override void SolveInstance(IGH_DataAccess DA)
         {
-            Interval Dom = new Interval(); ;
+            Interval Dom = new Interval();
             bool Signed = false;
 
             DA.GetData(0, ref Dom);

@@ -66,18 +66,18 @@ namespace TelteBex
             // rounds to 2 and 3.5 to 4.
             Element = Math.Round(Element);
 
-            double Bout;
-            // Bout is the step count; it also overwrites Element.
-            Bout = Element = Element - 1;
+            double StepCount;
+            // The step count also overwrites Element.
+            StepCount = Element = Element - 1;
 
             // A count of 1 gives 0 steps and a step of 0, so the single value is the domain start.
             // A count of 0 or less outputs an empty list.
-            double Steps = Bout == 0 ? 0 : (Domain[1] - Domain[0]) / Bout;
+            double StepSize = StepCount == 0 ? 0 : (Domain[1] - Domain[0]) / StepCount;
             // Using <= includes both domain ends; domain 0 to 1 with 5 elements gives 0, 0.25,
             // 0.5, 0.75, 1.
-            for (int i = 0; i <= Bout; i++)
+            for (int i = 0; i <= StepCount; i++)
             {
-                double Val = Domain[0] + i * Steps; 
+                double Val = Domain[0] + i * StepSize; 
                 NumbersList.Add(Val); 
             }
             DA.SetDataList(0, NumbersList);

@@ -72,20 +72,20 @@ namespace TelteBex
         /// to store data in output parameters.</param>
         protected override void SolveInstance(IGH_DataAccess DA)
         {
-            int SB = 0;
+            int inputIndex = 0;
             // Any input outside 0 to 7 outputs this text instead of a system name.
             string SLSys = "If you see this, something has gone wrong.";
             //Input parameter
-            DA.GetData(0, ref SB);
+            DA.GetData(0, ref inputIndex);
             //Operations
-            if (SB == 0) { SLSys = "Triclinic"; }
-            if (SB == 1) { SLSys = "Monoclinic"; }
-            if (SB == 2) { SLSys = "Orthorhombic"; }
-            if (SB == 3) { SLSys = "Tetragonal"; }
-            if (SB == 4) { SLSys = "Rhombohedral"; }
-            if (SB == 5) { SLSys = "Trigonal"; }
-            if (SB == 6) { SLSys = "Hexagonal"; }
-            if (SB == 7) { SLSys = "Cubic"; }
+            if (inputIndex == 0) { SLSys = "Triclinic"; }
+            if (inputIndex == 1) { SLSys = "Monoclinic"; }
+            if (inputIndex == 2) { SLSys = "Orthorhombic"; }
+            if (inputIndex == 3) { SLSys = "Tetragonal"; }
+            if (inputIndex == 4) { SLSys = "Rhombohedral"; }
+            if (inputIndex == 5) { SLSys = "Trigonal"; }
+            if (inputIndex == 6) { SLSys = "Hexagonal"; }
+            if (inputIndex == 7) { SLSys = "Cubic"; }
             //Output
             DA.SetData(0, SLSys);
         }

@@ -66,13 +66,11 @@ namespace TelteBex
 
             // Floor rounds toward negative infinity, so the remainder takes the sign of the
             // divisor: for -7 / 2 the quotient is -4 and the remainder is 1, not -3 and -1.
-            int n = Convert.ToInt32(Math.Floor(Dividend / Divisor));
-            Quotient = n;
+            Quotient = Convert.ToInt32(Math.Floor(Dividend / Divisor));
 
             // The remainder is rebuilt from the floored quotient, so Dividend = Divisor * Quotient
             // + Remainder holds; for 7.5 / 2 that is Q 3, R 1.5.
-            double r = Dividend - (Divisor * n);
-            Remainder = r;
+            Remainder = Dividend - (Divisor * Quotient);
 
 
             DA.SetData(0, Quotient);

@@ -61,22 +61,22 @@ namespace TelteBex
             int InA = 0;
             double NormlParam = 0.0; //setup double for param
 
-            int i = 0;
-            int j = 0;
-            int k = 0;
-            int l = 0;
-            int m = 0;
+            int Frames = 0;
+            int CountA = 0;
+            int CountB = 0;
+            int CountC = 0;
+            int Items = 0;
             int p = 0;
             int r = 0;
             bool Finished = false;
 
 
             DA.GetData(0, ref InputCounter); //Get Counter value out
-            DA.GetData(1, ref i); //Get number of intervals out
-            DA.GetData(2, ref j); //Get number of intervals out
-            DA.GetData(3, ref k); //Get number of intervals out
-            DA.GetData(4, ref l); //Get number of intervals out
-            DA.GetData(5, ref m); //Get number of intervals out
+            DA.GetData(1, ref Frames);
+            DA.GetData(2, ref CountA);
+            DA.GetData(3, ref CountB);
+            DA.GetData(4, ref CountC);
+            DA.GetData(5, ref Items);
 
             InA = 0; //Number of steps taken in lattice
 
@@ -87,21 +87,21 @@ namespace TelteBex
             p = 0;
             // The loops count down InputCounter steps, one per frame, and stop where the counter
             // runs out. Example: F=2, LI=1 and A=2 give counter 2 → path {1,0,0} and NP 0.
-            while (p < l)
+            while (p < CountC)
             {
                 int o = 0;
-                while (o < k)
+                while (o < CountB)
                 {
                     int q = 0;
-                    while (q < j)
+                    while (q < CountA)
                     {
-                        for (r = 0; r < m; r++)
+                        for (r = 0; r < Items; r++)
                         {
-                            for (int s = 0; s < i; s++)
+                            for (int s = 0; s < Frames; s++)
                             {
                                 // The parameter steps by 1/(F-1), so its F values run from 0 to 1;
                                 // one frame gives 0. With F=0 the inner loop does not run.
-                                NormlParam = s * (1.0 / Math.Max(i - 1, 1));
+                                NormlParam = s * (1.0 / Math.Max(Frames - 1, 1));
 
 
                                 if (InA < InputCounter)
@@ -123,7 +123,7 @@ namespace TelteBex
                         // 0..LI-1 only when the stop happens mid-cell.
                         r = 0;
 
-                        if (q < (j - 1))
+                        if (q < (CountA - 1))
                         {
                             q += 1;
                             Idx[0] = q;
@@ -142,7 +142,7 @@ namespace TelteBex
                     }
                     if (Finished) break;
 
-                    if (o < (k - 1))
+                    if (o < (CountB - 1))
                     {
                         o += 1;
                         Idx[1] = o;
@@ -158,7 +158,7 @@ namespace TelteBex
                 }
                 if (Finished) break;
 
-                if (p < (l - 1))
+                if (p < (CountC - 1))
                 {
                     p += 1;
                     Idx[2] = p;

@@ -56,53 +56,51 @@ namespace TelteBex
         protected override void SolveInstance(IGH_DataAccess DA)
         {
             Interval Domain = new Interval(0, 1);
-            int Reps = 0;
-            int Elemss = 0;
+            int ElementCount = 0;
+            int Repetitions = 0;
             List<double> NumbersList = new List<double>();
 
             // These defaults are overwritten whenever the inputs supply data; both inputs also
             // carry registered defaults of 2 and 1.
-            Reps = 2;
-            Elemss = 1;
+            ElementCount = 2;
+            Repetitions = 1;
 
             DA.GetData(0, ref Domain);
-            // Index 1 is the element count and index 2 the repetition count, so Reps here holds
-            // elements and Elemss holds repetitions.
-            DA.GetData(1, ref Reps);
-            DA.GetData(2, ref Elemss);
+            DA.GetData(1, ref ElementCount);
+            DA.GetData(2, ref Repetitions);
 
             // The number of steps is one less than the number of elements; 2 elements give 1 step.
-            int Elements = Reps - 1;
+            int StepCount = ElementCount - 1;
 
             // With 1 element the step count is 0 and so is the step, so the one value is the domain
             // start.
-            double Steps = Elements == 0 ? 0 : (Domain[1] - Domain[0]) / Elements;
+            double StepSize = StepCount == 0 ? 0 : (Domain[1] - Domain[0]) / StepCount;
 
-            for (int j = 0; j < Elemss; j++)
+            for (int j = 0; j < Repetitions; j++)
             {
                 int i = 0;
 
                 // The ascending pass stops before the top value, so the peak is written only once,
                 // at the start of the descending pass.
-                for (i = 0; i < Elements; i++)
+                for (i = 0; i < StepCount; i++)
                 {
-                    double Val = Domain[0] + i * Steps;
+                    double Val = Domain[0] + i * StepSize;
 
                     NumbersList.Add(Val);
                 }
 
                 // The descending pass stops before the start value, so consecutive cycles do not
                 // repeat it where they join.
-                for (i = Elements; i > 0; i--)
+                for (i = StepCount; i > 0; i--)
                 {
-                    double Val = Domain[0] + i * Steps;
+                    double Val = Domain[0] + i * StepSize;
                     NumbersList.Add(Val);
                 }
                 // Only the final cycle gets its closing start value. Domain 0 to 1 with 3 elements
                 // and 2 repetitions gives 0, 0.5, 1, 0.5, 0, 0.5, 1, 0.5, 0.
-                if (j == Elemss - 1)
+                if (j == Repetitions - 1)
                 {
-                    double Val = Domain[0] + i * Steps;
+                    double Val = Domain[0] + i * StepSize;
                     NumbersList.Add(Val);
                 }
             }
