@@ -50,11 +50,7 @@ namespace TelteBex
         internal Point3d NewRoot()
         {
             // Intitalize and get inputs
-            Lattice LatticeInstance = new Lattice();
             string LatticeSystem = LSys;
-            string LatticeCentering = Centering;
-            var PositionTree = this.PositionTree;
-            var CellIndicesTree = this.CellIndicesTree;
             Point3d Pt = new Point3d();
 
             // The eight corner paths of this cell. The indices 2, 4 and 6 below pick specific
@@ -121,8 +117,7 @@ namespace TelteBex
         }
         internal string NewCentering()
         {
-            string par = Centering;
-            return par;
+            return Centering;
         }
         /// <summary>
         /// Each cell always contributes its corner-0 node. Other corners are added only on the last
@@ -132,16 +127,9 @@ namespace TelteBex
         internal List<Point3d> UniqueNodes()
         {
             //Initialize
-            Lattice LatticeInstance = new Lattice();
-            var PositionTree = this.PositionTree;
-            var CellIndicesTree = this.CellIndicesTree;
-            var RootIndexTree = this.RootIndexTree;
-
             List<Point3d> repList = new List<Point3d>();
 
             var ParentPathIndex = CellIndicesTree.Branch(LocalPath);
-            double[] TransformedPointLoc = PositionTree.Branch(LocalPath)[0];
-            Point3d TransformedPoint = new Point3d(TransformedPointLoc[0], TransformedPointLoc[1], TransformedPointLoc[2]);
             GH_Path NewPath = LocalPath;
             GH_Path NewPath3 = CellIndicesTree[NewPath, 0];
 
@@ -223,8 +211,7 @@ namespace TelteBex
                 if (NewPath[2] == (CtC - 1))
                 {
                     Point3d TransformedPointCC = new Point3d(PositionTree[ParentPathIndex[4], 0][0], PositionTree[ParentPathIndex[4], 0][1], PositionTree[ParentPathIndex[4], 0][2]);
-                    Point3d BAB = (TransformedPointBB + TransformedPointCC) / 2;
-                    repList.Add(BAB);
+                    repList.Add((TransformedPointBB + TransformedPointCC) / 2);
                 }
             }
             if (Centering == "F")
@@ -237,28 +224,23 @@ namespace TelteBex
                 if (NewPath[2] == (CtC - 1))
                 {
                     Point3d TransformedPointAA = new Point3d(PositionTree[ParentPathIndex[4], 0][0], PositionTree[ParentPathIndex[4], 0][1], PositionTree[ParentPathIndex[4], 0][2]);
-                    Point3d CACA = (TransformedPointAA + TransformedPointBB) / 2;
-                    repList.Add(CACA);
+                    repList.Add((TransformedPointAA + TransformedPointBB) / 2);
                 }
                 // Both of these face centres are added by every cell, with no boundary check.
-                Point3d ECE1 = (TransformedPointFHH + TransformedPointCC) / 2;
-                repList.Add(ECE1);
+                repList.Add((TransformedPointFHH + TransformedPointCC) / 2);
 
                 if (NewPath[1] == (CtB - 1))
                 {
                     Point3d TransformedPointGG = new Point3d(PositionTree[ParentPathIndex[3], 0][0], PositionTree[ParentPathIndex[3], 0][1], PositionTree[ParentPathIndex[3], 0][2]);
-                    Point3d CBCB = (TransformedPointGG + TransformedPointBB) / 2;
-                    repList.Add(CBCB);
+                    repList.Add((TransformedPointGG + TransformedPointBB) / 2);
                 }
                 if (NewPath[0] == (CtA - 1))
                 {
                     Point3d TransformedPointEE = new Point3d(PositionTree[ParentPathIndex[1], 0][0], PositionTree[ParentPathIndex[1], 0][1], PositionTree[ParentPathIndex[1], 0][2]);
-                    Point3d BABA = (TransformedPointEE + TransformedPointBB) / 2;
-                    repList.Add(BABA);
+                    repList.Add((TransformedPointEE + TransformedPointBB) / 2);
                 }
 
-                Point3d ECE2 = (TransformedPointFHH + TransformedPointDD) / 2;
-                repList.Add(ECE2);
+                repList.Add((TransformedPointFHH + TransformedPointDD) / 2);
             }
             //output
             NewUniqueNodes = repList;
@@ -267,10 +249,6 @@ namespace TelteBex
         internal GH_Brep CellBRep()
         {
             // Initalize and get inputs
-            Lattice LatticeInstance = new Lattice();
-            var PositionTree = this.PositionTree;
-            var CellIndicesTree = this.CellIndicesTree;
-
             List<Point3d> pointList = new List<Point3d>();
             // This assumes exactly eight corner paths per cell. Fewer than eight throws when the
             // faces are built below.
@@ -319,13 +297,11 @@ namespace TelteBex
             this.SGSymbol = SGSymbol_;
             this.SGDescription = SGDescription_;
             this.SGNumber = SGNumber_;
-            SGSymbol = SGSymbol_;
             return SGSymbol;
         }
         internal List<int> SymmetryGroupNumber()
         {
-            List<int> par = SGNumber;
-            return par;
+            return SGNumber;
         }
     }
 }

@@ -40,7 +40,8 @@ namespace TelteBex
         internal bool TransformState { get; set; }
 
         /// <summary>
-        /// Lattice System - NEW
+        /// Lists the lattice systems that the edges and angles satisfy, most specific first, and
+        /// sets the basis plane.
         /// </summary>
         internal List<string> NewLatticeSystem()
         {
@@ -49,14 +50,14 @@ namespace TelteBex
 
             List<string> LSysNew = new List<string>();
 
-            string val2 = LBasis;
+            string basis = LBasis;
 
             // Lengths and angles are compared with exact equality and no tolerance, so values that
             // differ only by floating-point rounding count as unequal.
             if (EdA != EdB && EdA != EdC && EdB != EdC && Alpha != Beta && Alpha != Gamma && Beta != Gamma)
             {
                 LSysNew.Add("Triclinic");
-                val2 = "AB";
+                basis = "AB";
             }
 
             else if(EdA != EdB && EdA != EdC && EdB != EdC && Alpha != RhinoMath.HalfPI && Beta == RhinoMath.HalfPI && Gamma == RhinoMath.HalfPI)
@@ -65,23 +66,23 @@ namespace TelteBex
                 // satisfies, in order from most to least specific.
                 LSysNew.Add("Monoclinic");
                 LSysNew.Add("Triclinic");
-                // val2 records which two axes form the basis plane; for Monoclinic it is the plane
+                // basis records which two axes form the basis plane; for Monoclinic it is the plane
                 // containing the odd angle.
-                val2 = "BC";
+                basis = "BC";
             }
 
             else if (EdA != EdB && EdA != EdC && EdB != EdC && Alpha == RhinoMath.HalfPI && Beta != RhinoMath.HalfPI && Gamma == RhinoMath.HalfPI)
             {
                 LSysNew.Add("Monoclinic");
                 LSysNew.Add("Triclinic");
-                val2 = "CA";
+                basis = "CA";
             }
 
             else if (EdA != EdB && EdA != EdC && EdB != EdC && Alpha == RhinoMath.HalfPI && Beta == RhinoMath.HalfPI && Gamma != RhinoMath.HalfPI)
             {
                 LSysNew.Add("Monoclinic");
                 LSysNew.Add("Triclinic");
-                val2 = "AB";
+                basis = "AB";
             }
 
             else if (EdA != EdB && EdA != EdC && EdB != EdC && Alpha == RhinoMath.HalfPI && Beta == RhinoMath.HalfPI && Gamma == RhinoMath.HalfPI)
@@ -89,7 +90,7 @@ namespace TelteBex
                 LSysNew.Add("Orthorhombic");
                 LSysNew.Add("Monoclinic");
                 LSysNew.Add("Triclinic");
-                val2 = "AB";
+                basis = "AB";
             }
 
             else if (EdA == EdB && EdC != EdA && Alpha == RhinoMath.HalfPI && Beta == RhinoMath.HalfPI && Gamma == RhinoMath.HalfPI)
@@ -98,7 +99,7 @@ namespace TelteBex
                 LSysNew.Add("Orthorhombic");
                 LSysNew.Add("Monoclinic");
                 LSysNew.Add("Triclinic");
-                val2 = "AB";
+                basis = "AB";
             }
 
             else if (EdA == EdC && EdB != EdA && Alpha == RhinoMath.HalfPI && Beta == RhinoMath.HalfPI && Gamma == RhinoMath.HalfPI)
@@ -107,7 +108,7 @@ namespace TelteBex
                 LSysNew.Add("Orthorhombic");
                 LSysNew.Add("Monoclinic");
                 LSysNew.Add("Triclinic");
-                val2 = "CA";
+                basis = "CA";
             }
 
             else if (EdB == EdC && EdA != EdB && Alpha == RhinoMath.HalfPI && Beta == RhinoMath.HalfPI && Gamma == RhinoMath.HalfPI)
@@ -116,13 +117,13 @@ namespace TelteBex
                 LSysNew.Add("Orthorhombic");
                 LSysNew.Add("Monoclinic");
                 LSysNew.Add("Triclinic");
-                val2 = "BC";
+                basis = "BC";
             }
             else if (EdA == EdB && EdA == EdC && EdB == EdC && Alpha == Beta && Alpha == Gamma && Beta == Gamma && Alpha != RhinoMath.HalfPI)
             {
                 LSysNew.Add("Rhombohedral");
                 LSysNew.Add("Triclinic");
-                val2 = "AB";
+                basis = "AB";
             }
 
             else if (EdA == EdB && EdA == EdC && EdB == EdC && Alpha == RhinoMath.HalfPI && Beta == RhinoMath.HalfPI && Gamma == RhinoMath.HalfPI)
@@ -133,19 +134,19 @@ namespace TelteBex
                 LSysNew.Add("Orthorhombic");
                 LSysNew.Add("Monoclinic");
                 LSysNew.Add("Triclinic");
-                val2 = "AB";
+                basis = "AB";
             }
 
             else
             {
-                val2 = "AB";
+                basis = "AB";
                 LSysNew.Add("Triclinic");
             }
 
             // LSysList and LBasis are only assigned at the end, so until then they keep the
             // placeholder values set at the top.
             LSysList = LSysNew;
-            LBasis = val2;
+            LBasis = basis;
 
             return LSysList;
         }
@@ -156,9 +157,6 @@ namespace TelteBex
         /// </summary>
         internal string NewLatticeBasis()
         {
-            string val2 = LBasis;
-
-            LBasis = val2;
             return LBasis;
         }
 

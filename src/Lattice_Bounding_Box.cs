@@ -52,12 +52,9 @@ namespace TelteBex
         {
             Lattice lattice = new Lattice();
             Node node = new Node();
-            Cell cell = new Cell();
 
             DA.GetData(0, ref lattice);
             DA.GetData(1, ref node);
-
-            Plane BP = lattice.BP;
 
             int CA = lattice.CtA;
             double edgeA = lattice.EdA;
@@ -75,7 +72,7 @@ namespace TelteBex
             Transform transform = new Transform();
 
             lattice.NewLatticeSystem();
-            List<string> isys = lattice.LSysList;
+            List<string> lSysList = lattice.LSysList;
             string lbasis = lattice.NewLatticeBasis();
 
             int a = 0;
@@ -95,18 +92,14 @@ namespace TelteBex
             }
 
             List<Point3d> vertexPts = new List<Point3d>();
-            int l = 0;
-            c = 0;
             // Corners are produced with a changing fastest, so the index is a + 2b + 4c. For
             // example, vertex 7 is the far corner (1,1,1).
             for (c = 0; c <= 1; c++)
             {
                 z = c * edgeC * CC * (Math.Sin(alpha) * Math.Sin(beta));
-                b = 0;
                 for (b = 0; b <= 1; b++)
                 {
                     y = b * edgeB * CB * Math.Sin(gamma) + c * edgeC * CC * Math.Cos(alpha) * Math.Sin(beta);
-                    a = 0;
                     for (a = 0; a <= 1; a++)
                     {
                         x = a * edgeA * CA + (b * edgeB * CB * Math.Cos(gamma) + c * edgeC * CC * Math.Cos(beta));
@@ -116,7 +109,6 @@ namespace TelteBex
                             tempPt.Transform(transform);
                         }
                         vertexPts.Add(tempPt);
-                        l = l + 1;
                     }
                 }
             }
@@ -138,7 +130,7 @@ namespace TelteBex
 
             DA.SetDataList(0, vertexPts);
             DA.SetData(1, facesBrep);
-            DA.SetDataList(2, isys);
+            DA.SetDataList(2, lSysList);
             DA.SetData(3, lbasis);
         }
 

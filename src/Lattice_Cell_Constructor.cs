@@ -88,7 +88,7 @@ namespace TelteBex
             DataTree<GH_Path> indicesTree = lattice.IndicesTree;
             cell.IndicesTree = indicesTree;
 
-            List<string> isys = lattice.LSysList;
+            List<string> lSysList = lattice.LSysList;
             string lbasis = lattice.LBasis;
 
             DataTree<Point3d> pointTree = new DataTree<Point3d>();
@@ -100,24 +100,23 @@ namespace TelteBex
             cell.LBasis = lbasis;
             cell.Centering = centering;
 
-            bool inputError = false;
-            // A system name the lattice does not list is replaced by the first listed system. The
-            // flag is true when a match is found, despite its name.
-            for (int i = 0; i < isys.Count; i++)
+            bool systemFound = false;
+            // A system name the lattice does not list is replaced by the first listed system.
+            for (int i = 0; i < lSysList.Count; i++)
             {
-                if (lSys == isys[i])
+                if (lSys == lSysList[i])
                 {
-                    lSys = isys[i];
-                    inputError = true;
+                    lSys = lSysList[i];
+                    systemFound = true;
                 }
             }
-            if (inputError == false)
+            if (systemFound == false)
             {
-                lSys = isys[0];
+                lSys = lSysList[0];
             }
 
             cell.LSys = lSys;
-            cell.LSysList = isys;
+            cell.LSysList = lSysList;
 
             if (pointState)
             {

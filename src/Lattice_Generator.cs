@@ -129,7 +129,7 @@ namespace TelteBex
             lattice.Gamma = gamma;
             lattice.TransformState = transformState;
 
-            List<string> isys = lattice.NewLatticeSystem();
+            List<string> lSysList = lattice.NewLatticeSystem();
             string lbasis = lattice.NewLatticeBasis();
 
             DataTree<double[]> positionTree = new DataTree<double[]>();
@@ -145,20 +145,17 @@ namespace TelteBex
             double y = 0;
             double z = 0;
 
-            c = 0;
             // The bounds are inclusive, so a count of N gives N+1 node layers along each axis. A
             // count of 1 on every axis gives 8 nodes and one cell.
             for (c = 0; c <= CC; c++)
             {
                 // The height comes only from the C edge. With alpha = beta = pi/2, z = c * edgeC.
                 z = c * edgeC * (Math.Sin(alpha) * Math.Sin(beta));
-                b = 0;
                 for (b = 0; b <= CB; b++)
                 {
                     // With gamma = pi/2 the B step adds nothing to x. With alpha = pi/2 the C step
                     // adds nothing to y.
                     y = b * edgeB * Math.Sin(gamma) + c * edgeC * Math.Cos(alpha) * Math.Sin(beta);
-                    a = 0;
                     for (a = 0; a <= CA; a++)
                     {
                         // Each node's x is its A offset plus the shear from the B and C steps.
@@ -222,9 +219,9 @@ namespace TelteBex
                             // offset is applied twice.
                             pointCoor += newOrigin;
 
-                            double[] tRansCoors = new double[3] { pointCoor[0], pointCoor[1], pointCoor[2] };
+                            double[] transCoors = new double[3] { pointCoor[0], pointCoor[1], pointCoor[2] };
 
-                            transTree.Insert(tRansCoors, path, 0);
+                            transTree.Insert(transCoors, path, 0);
                         }
                     }
                     else
@@ -244,7 +241,7 @@ namespace TelteBex
                 lattice.CellIndicesTree = cellIndicesTree;
                 lattice.IndicesTree = indicesTree;
 
-                lattice.LSysList = isys;
+                lattice.LSysList = lSysList;
                 lattice.LBasis = lbasis;
             }
 

@@ -53,8 +53,6 @@ namespace TelteBex
         protected override void SolveInstance(IGH_DataAccess DA)
         {
             Lattice Lat = new Lattice();
-            Node N = new Node();
-            Cell C = new Cell();
 
             Plane pl = new Plane();
 
@@ -101,11 +99,10 @@ namespace TelteBex
             Lat.NewLatticeSystem();
 
             // List of Lattice Systems to which this Lattice can belong
-            List<string> LSys = Lat.LSysList;
+            List<string> LSysList = Lat.LSysList;
 
-            // the warning message if more than one centering type is possible 
-            // based on unit cell properties
-            string warn = Lat.NewLatticeBasis();
+            // the two axes which describe the basis plane
+            string lbasis = Lat.NewLatticeBasis();
 
             int i = 0;
             int j = 0;
@@ -120,7 +117,6 @@ namespace TelteBex
             Transform tr = Transform.PlaneToPlane(Plane.WorldXY, Lat.BP);
 
 
-            int icounter = 0;
             List<Point3d> p = new List<Point3d>();
 
             // Corners are stored at index i + 2j + 4k, so p[0] is the origin, p[1] is along A,
@@ -143,7 +139,6 @@ namespace TelteBex
                         Point3d pt = new Point3d(dx, dy, dz);
                         if(alignPlane == true) { pt.Transform(tr); }
                         p.Add(pt);
-                        icounter = icounter + 1;
                     }
                 }
             }
@@ -172,8 +167,8 @@ namespace TelteBex
             // + 2j + 4k order.
             DA.SetDataList(0, p);
             DA.SetData(1, bBox);
-            DA.SetDataList(2, LSys);
-            DA.SetData(3, warn);
+            DA.SetDataList(2, LSysList);
+            DA.SetData(3, lbasis);
         }
 
         /// <summary>

@@ -74,8 +74,7 @@ namespace TelteBex
             DataTree<GH_Path> RootTree = Lat.RootIndexTree;
             C.RootIndexTree = RootTree;
 
-            DataTree<GH_Path> CIndTree = Lat.CellIndicesTree;
-            C.CellIndicesTree = CIndTree;
+            C.CellIndicesTree = Lat.CellIndicesTree;
 
             DataTree<GH_Path> UTree = Lat.IndicesTree;
             C.IndicesTree = UTree;
