@@ -76,8 +76,8 @@ namespace TelteBex
             DA.GetData(3, ref Planes);
 
             string Position = "";
-            string Axx = Axis.ToString();
-            string Modd = Mod.ToString();
+            string AxisText = Axis.ToString();
+            string ModText = Mod.ToString();
             string Perp = "";
 
 
@@ -100,15 +100,15 @@ namespace TelteBex
             // then minus or screw subscript, then slash, then plane letter.
             if (Mod == -1 && Axis != 1)
             {
-                Modd = "-";
+                ModText = "-";
             }
 
             // With an axis of 1, the axis-greater-than-1 block below is skipped, so the minus is
             // written here; the result is "1-".
             if (Mod == -1 && Axis == 1)
             {
-                Modd = "-";
-                Position = Axis.ToString() + Modd;
+                ModText = "-";
+                Position = Axis.ToString() + ModText;
             }
 
             // Without a plane the slash is dropped, so no bare slash is written.
@@ -132,7 +132,7 @@ namespace TelteBex
 
             if (Axis != 1)
             {
-                Position = Position + Axx;
+                Position = Position + AxisText;
             }
 
             if (Axis > 1)
@@ -145,22 +145,22 @@ namespace TelteBex
                     Mod = Axis - 1;
                 }
 
-                // Modd is rebuilt here because Mod may have just been clamped.
-                if (Modd != "-")
+                // ModText is rebuilt here because Mod may have just been clamped.
+                if (ModText != "-")
                 {
-                    Modd = Mod.ToString();
+                    ModText = Mod.ToString();
                 }
 
-                if (Modd == "-")
+                if (ModText == "-")
                 {
-                    Position = Position + Modd;
+                    Position = Position + ModText;
 
                 }
                 // The caret marks a screw subscript, so the output follows the form "N^k" that
                 // Symbol Composer's P1 description asks for.
                 if (Mod > 0)
                 {
-                    Position = Position + "^" + Modd;
+                    Position = Position + "^" + ModText;
                 }
             }
 

@@ -91,7 +91,7 @@ namespace TelteBex
             List<Plane> FinalFrameList = new List<Plane>();
 
             //Create Lists and Variables to store Surfaces from BRep
-            List<BrepFace> BasePoints = new List<BrepFace>();
+            List<BrepFace> BaseFaces = new List<BrepFace>();
             Point3d ProjectPoint;
             ProjectPoint = new Point3d();
 
@@ -108,11 +108,11 @@ namespace TelteBex
             //Populate Surface List with Surfaces from Brep
             for (int i = 0; i < InBrep.Faces.Count; i++)
             {
-                BasePoints.Add(InBrep.Faces[i]);
+                BaseFaces.Add(InBrep.Faces[i]);
             }
             // IndexOfSurface must be a valid face index. A negative or too-large value throws
             // here.
-            var Surface = BasePoints[IndexOfSurface];
+            var Surface = BaseFaces[IndexOfSurface];
 
             //If you want to reset pattern run this
             if (Reset == true)

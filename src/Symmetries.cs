@@ -45,11 +45,8 @@ namespace TelteBex
 		/// <returns></returns>
 		internal int SymbolLookup()
 		{
-			string LSys = this.Symbol;
 			string cent = this.Centering;
 			string posX = this.Position1;
-			string posY = this.Position2;
-			string posZ = this.Position3;
 
 			// sanity check for default inputs. will throw a warning if no
 			// valid input is given

@@ -64,10 +64,9 @@ namespace TelteBex
             var symbol = "";
             //variables and containers to collect input
             var geo = new List<GH_GeometricGooWrapper>();
-            var gh_Geo = new GH_GeometricGooWrapper();
             var points = new List<Point3d>();
-            //list for resulting reflected points.
-            var pointZs = new List<Point3d>();
+            //origins of the symmetry operations, one for each lattice point of the cell
+            var origins = new List<Point3d>();
             var baseBrep = new Brep();
             var geoResult = new List<IGH_GeometricGoo>();
             var geoOutput = new List<IGH_GeometricGoo>();
@@ -87,9 +86,7 @@ namespace TelteBex
 
             //inital indexers
             var rots = 0;
-            var tankards = 0;
-            //containers
-            var matrixC = new List<Transform>();
+            var screwSubscript = 0;
 
 
             //input data to Data Access object for input parameters
@@ -101,20 +98,20 @@ namespace TelteBex
             DA.GetData(4, ref baseBrep);
 
             //centered cells start their corner points one index later
-            var cai = 0;
+            var cornerOffset = 0;
             // Reading symbol[0] needs a non-empty symbol, or it throws. For I, C and F cells the
             // corner points are shifted one index later in the point list, so every corner lookup
-            // below is offset by cai.
+            // below is offset by cornerOffset.
             if (symbol[0] == 'I' || symbol[0] == 'C' || symbol[0] == 'F')
             {
-                cai = 1;
+                cornerOffset = 1;
             }
             //defines VA, VB, VC for all cell types
-            Vector3d eVecP = new Vector3d(points[cai + 1] - points[cai]);
-            Vector3d eVecP1 = new Vector3d(points[cai + 3] - points[cai]);
-            Vector3d eVecP2 = new Vector3d(points[cai + 4] - points[cai]);
-            Vector3d eVecP3 = new Vector3d(points[cai + 3] - points[cai + 1]);
-            Vector3d eVecP4 = new Vector3d(points[cai + 4] - (points[cai + 1] + points[cai + 3]));
+            Vector3d eVecP = new Vector3d(points[cornerOffset + 1] - points[cornerOffset]);
+            Vector3d eVecP1 = new Vector3d(points[cornerOffset + 3] - points[cornerOffset]);
+            Vector3d eVecP2 = new Vector3d(points[cornerOffset + 4] - points[cornerOffset]);
+            Vector3d eVecP3 = new Vector3d(points[cornerOffset + 3] - points[cornerOffset + 1]);
+            Vector3d eVecP4 = new Vector3d(points[cornerOffset + 4] - (points[cornerOffset + 1] + points[cornerOffset + 3]));
             Vector3d eVecP5 = new Vector3d(eVecP + eVecP1);
             Vector3d eVecP6 = new Vector3d((2 * (eVecP)) + eVecP1);
             Vector3d eVecP7 = new Vector3d(eVecP + eVecP1 + eVecP2);
@@ -123,24 +120,24 @@ namespace TelteBex
             //selects the correct orgins for reflected geometry depending on the Bravais Lattice
             if (symList[0] == "P" || symList[0] == "I" || symList[0] == "R")
             {
-                pointZs.Add(points[0]);
+                origins.Add(points[0]);
             }
             if (symList[0] == "C")
             {
-                pointZs.Add(points[0]);
+                origins.Add(points[0]);
                 // For C lattices, points[9] is used as a second origin. For F lattices, points[9]
                 // to points[13] are used. The point list must therefore hold at least 10 or 14
                 // entries.
-                pointZs.Add(points[9]);
+                origins.Add(points[9]);
             }
             if (symList[0] == "F")
             {
-                pointZs.Add(points[0]);
-                pointZs.Add(points[9]);
-                pointZs.Add(points[10]);
-                pointZs.Add(points[11]);
-                pointZs.Add(points[12]);
-                pointZs.Add(points[13]);
+                origins.Add(points[0]);
+                origins.Add(points[9]);
+                origins.Add(points[10]);
+                origins.Add(points[11]);
+                origins.Add(points[12]);
+                origins.Add(points[13]);
             }
             //fills the intital vector list with the corresponding values based on the lattice vector
             if (latSys == "Triclinic")
@@ -214,62 +211,62 @@ namespace TelteBex
             origVec.Insert(0, ePoint0);
             origVec.Insert(1, ePoint1);
             origVec.Insert(2, ePoint2);
-            //iterates through each of the pointZs to insert plane values
-            for (int t = 0; t < pointZs.Count; t++)
+            //iterates through each of the origins to insert plane values
+            for (int t = 0; t < origins.Count; t++)
             {
                 // symOp.XFormBP is set to the current origin, so every operation on symOp in this
                 // pass works about this origin.
-                symOp.XFormBP = pointZs[t];
+                symOp.XFormBP = origins[t];
                 if (latSys == "Orthorhombic" || latSys == "Monoclinic")
                 {
-                    planeA.Origin = pointZs[t];
+                    planeA.Origin = origins[t];
                     planeA.XAxis = eVecP1;
                     planeA.YAxis = eVecP2;
                     planeA.ZAxis = eVecP;
-                    planeB.Origin = pointZs[t];
+                    planeB.Origin = origins[t];
                     planeB.XAxis = eVecP2;
                     planeB.YAxis = eVecP;
                     planeB.ZAxis = eVecP1;
-                    planeC.Origin = pointZs[t];
+                    planeC.Origin = origins[t];
                     planeC.XAxis = eVecP;
                     planeC.YAxis = eVecP1;
                     planeC.ZAxis = eVecP2;
                 }
                 if (latSys == "Tetragonal")
                 {
-                    planeA.Origin = pointZs[t];
+                    planeA.Origin = origins[t];
                     planeA.XAxis = eVecP;
                     planeA.YAxis = eVecP1;
                     planeA.ZAxis = eVecP2;
-                    planeB.Origin = pointZs[t];
+                    planeB.Origin = origins[t];
                     planeB.XAxis = eVecP1;
                     planeB.YAxis = eVecP2;
                     planeB.ZAxis = eVecP;
-                    planeC.Origin = pointZs[t];
+                    planeC.Origin = origins[t];
                     planeC.XAxis = eVecP3;
                     planeC.YAxis = eVecP2;
                     planeC.ZAxis = eVecP5;
                 }
                 if (latSys == "Trigonal" || latSys == "Hexagonal")
                 {
-                    planeA.Origin = pointZs[t];
+                    planeA.Origin = origins[t];
                     planeA.XAxis = eVecP;
                     planeA.YAxis = eVecP1;
                     planeA.ZAxis = eVecP2;
-                    planeB.Origin = pointZs[t];
+                    planeB.Origin = origins[t];
                     planeB.XAxis = eVecP1;
                     planeB.YAxis = eVecP2;
                     planeB.ZAxis = eVecP;
-                    planeC = new Plane(pointZs[t], eVecP6);
+                    planeC = new Plane(origins[t], eVecP6);
                 }
                 if (latSys == "Cubic")
                 {
-                    planeA.Origin = pointZs[t];
+                    planeA.Origin = origins[t];
                     planeA.XAxis = eVecP1;
                     planeA.YAxis = eVecP2;
                     planeA.ZAxis = eVecP;
-                    planeB = new Plane(pointZs[t], eVecP7);
-                    planeC.Origin = pointZs[t];
+                    planeB = new Plane(origins[t], eVecP7);
+                    planeC.Origin = origins[t];
                     planeC.XAxis = eVecP3;
                     planeC.YAxis = eVecP2;
                     planeC.ZAxis = eVecP5;
@@ -294,43 +291,41 @@ namespace TelteBex
                     Plane planeZ = planesOrig[r - 1];
                     // Each symbol position is read one character at a time. The flags allow only
                     // the first rotation and the first inversion in a position to take effect.
-                    var extLength = symList[r].ToCharArray();
+                    var positionChars = symList[r].ToCharArray();
                     var firstRotOp = false;
                     var firstInvOp = false;
 
                     //init boolean to add additional symmetry elements
                     //iterates thorugh each char array character
-                    for (int i = 0; i < extLength.Length; i++)
+                    for (int i = 0; i < positionChars.Length; i++)
                     {
                         ///if character is 1, skip it, if '-', and the previous one is a 1, mirror it through center.
-                        if (extLength[i] == '1' || extLength[i] == '-')
+                        if (positionChars[i] == '1' || positionChars[i] == '-')
                         {
                             // A position consisting only of '1' or '-' adds nothing, so its scan
                             // stops here.
-                            if (extLength.Length == 1)
+                            if (positionChars.Length == 1)
                             {
                                 break;
                             }
-                            if (extLength[i] == '-')
+                            if (positionChars[i] == '-')
                             {
                                 // This branch reads the character before '-'. It only inverts when
                                 // that character is '1', as in "1-"; after another digit, as in
                                 // "4-", the rotoinversion block below applies it.
-                                if (extLength[i - 1] == '1')
+                                if (positionChars[i - 1] == '1')
                                 {
                                     //creates a new container to store the mirrored results
                                     var tempList2 = new List<IGH_GeometricGoo>();
                                     //second index to count up and provide correct results
-                                    var geoIndex2 = 0;
-                                    for (geoIndex2 = 0; geoIndex2 < geoResult.Count; geoIndex2++)
+                                    for (var geoIndex2 = 0; geoIndex2 < geoResult.Count; geoIndex2++)
                                     {
                                         //here is the sub that duplicates the elements
                                         IGH_GeometricGoo dupItem = geoResult[geoIndex2].DuplicateGeometry();
                                         //we then create a new transformation operation to invert the duplicated element
-                                        Transform trInvert = new Transform();
                                         // Scaling by -1 about the origin point is a point
                                         // inversion through that point.
-                                        trInvert = Transform.Scale(pointZs[t], -1);
+                                        Transform trInvert = Transform.Scale(origins[t], -1);
                                         dupItem.Transform(trInvert);
                                         //adds the inverted element to the output list
                                         tempList2.Add(geoResult[geoIndex2]);
@@ -344,11 +339,11 @@ namespace TelteBex
                         }
                         if (!firstRotOp)
                         {
-                            if (extLength[i] == '2' || extLength[i] == '3' || extLength[i] == '4' || extLength[i] == '6')
+                            if (positionChars[i] == '2' || positionChars[i] == '3' || positionChars[i] == '4' || positionChars[i] == '6')
                             {
                                 //define the rotations for the rotation ccw relative to the vector value
                                 //convert op code to an int that specifies the correct rotation.
-                                rots = extLength[i] - '0';
+                                rots = positionChars[i] - '0';
                                 symOp.XFormRotElements = rots;
                                 var tempList2 = new List<IGH_GeometricGoo>();
                                 for (int geoIndex2 = 0; geoIndex2 < geoResult.Count; geoIndex2++)
@@ -376,7 +371,7 @@ namespace TelteBex
                                 firstRotOp = true;
                             }
                         }
-                        if (extLength[i] == '-')
+                        if (positionChars[i] == '-')
                         {
                             if (!firstInvOp)
                             {
@@ -394,8 +389,7 @@ namespace TelteBex
                                         //here is the sub that duplicates the elements
                                         IGH_GeometricGoo dupItem = geoResult[intIndexer + 1].DuplicateGeometry();
                                         //we then create a new transformation operation to invert the duplicated element
-                                        Transform trInvi = new Transform();
-                                        trInvi = Transform.Scale(pointZs[t], -1);
+                                        Transform trInvi = Transform.Scale(origins[t], -1);
                                         dupItem.Transform(trInvi);
                                         //adds the inverted element to the output list
                                         tempList3.Add(geoResult[intIndexer]);
@@ -410,8 +404,7 @@ namespace TelteBex
                                         //here is the sub that duplicates the elements
                                         IGH_GeometricGoo dupItem = geoResult[intIndexer].DuplicateGeometry();
                                         //we then create a new transformation operation to invert the duplicated element
-                                        Transform trCubed = new Transform();
-                                        trCubed = Transform.Scale(pointZs[t], -1);
+                                        Transform trCubed = Transform.Scale(origins[t], -1);
                                         dupItem.Transform(trCubed);
                                         tempList3.Add(geoResult[intIndexer]);
                                         tempList3.Add(dupItem);
@@ -420,11 +413,9 @@ namespace TelteBex
                                 }
                                 if (geoResult.Count == 4)
                                 {
-                                    intIndexer = 1;
                                     for (intIndexer = 1; intIndexer < 4; intIndexer = intIndexer + 2)
                                     {
-                                        Transform trInvi = new Transform();
-                                        trInvi = Transform.Scale(pointZs[t], -1);
+                                        Transform trInvi = Transform.Scale(origins[t], -1);
                                         geoResult[intIndexer].Transform(trInvi);
                                     }
                                 }
@@ -432,75 +423,74 @@ namespace TelteBex
 
                             }
                         }
-                        if (extLength[i] == '^')
+                        if (positionChars[i] == '^')
                         {
                             // '^' takes the next character as the screw number, so a digit must
                             // follow it. The loop divides by rots, so a rotation must already have
                             // set rots to a non-zero value.
-                            tankards = extLength[i + 1] - '0';
+                            screwSubscript = positionChars[i + 1] - '0';
                             // The loop starts at Count/rots and translates only the appended
                             // rotated copies. The originals stay in place.
                             for (int geoIndex = geoResult.Count / rots; geoIndex < geoResult.Count; geoIndex++)
                             {
-                                Transform trTile = new Transform();
                                 // Each item's rots-1 copies follow one another, so a copy's rotation
                                 // index is its place among them plus one. The product and the modulo
                                 // are integer operations, and only the final division is floating
-                                // point. For example, with rots 4 and tankards 1, rotations 1, 2 and
-                                // 3 of each item move by 1/4, 2/4 and 3/4 of the full-length vector.
-                                Double trFactor = (((geoIndex - geoResult.Count / rots) % (rots - 1) + 1) * tankards % rots) / ((Double)rots);
-                                trTile = Transform.Translation(vector * trFactor);
+                                // point. For example, with rots 4 and screwSubscript 1, rotations 1, 2
+                                // and 3 of each item move by 1/4, 2/4 and 3/4 of the full-length vector.
+                                Double trFactor = (((geoIndex - geoResult.Count / rots) % (rots - 1) + 1) * screwSubscript % rots) / ((Double)rots);
+                                Transform trTile = Transform.Translation(vector * trFactor);
                                 geoResult[geoIndex].Transform(trTile);
                             }
                         }
                         //defines the reflection planes for each char value
-                        if (extLength[i] == '/')
+                        if (positionChars[i] == '/')
                         {
                             //rotate the reflective plane 90 degrees to correct choice.
                             planeZ.Transform(Transform.Rotation(-Math.PI / 2, planeZ.XAxis, planeZ.Origin));
                             symOp.XFormPl = planeZ;
                         }
 
-                        if (extLength[i] == 'm')
+                        if (positionChars[i] == 'm')
                         {
                             //rotate the reflective plane 90 degrees to correct choice.
                             planeZ.Transform(Transform.Rotation(Math.PI / 2, planeZ.XAxis, planeZ.Origin));
                             symOp.XFormPl = planeZ;
-                            var ruthlessMirror = new List<IGH_GeometricGoo>();
+                            var mirrorList = new List<IGH_GeometricGoo>();
                             // Each item is followed by its mirror copy, so the count doubles.
-                            for (int veloZ = 0; veloZ < geoResult.Count; veloZ++)
+                            for (int mirrorIndex = 0; mirrorIndex < geoResult.Count; mirrorIndex++)
                             {
-                                IGH_GeometricGoo dgeoResult = geoResult[veloZ].DuplicateGeometry();
-                                GH_GeometricGooWrapper dugeoResult = new GH_GeometricGooWrapper();
-                                dugeoResult.CastFrom(dgeoResult);
-                                symOp.Geometry = dugeoResult;
+                                IGH_GeometricGoo dupItem = geoResult[mirrorIndex].DuplicateGeometry();
+                                GH_GeometricGooWrapper wrapper = new GH_GeometricGooWrapper();
+                                wrapper.CastFrom(dupItem);
+                                symOp.Geometry = wrapper;
                                 symOp.Mirror();
-                                GH_GeometricGooWrapper stinkyResult = symOp.GeometryOut;
-                                ruthlessMirror.Add(geoResult[veloZ]);
-                                ruthlessMirror.Add(stinkyResult);
+                                GH_GeometricGooWrapper mirrorResult = symOp.GeometryOut;
+                                mirrorList.Add(geoResult[mirrorIndex]);
+                                mirrorList.Add(mirrorResult);
                             }
-                            geoResult = ruthlessMirror;
+                            geoResult = mirrorList;
                         }
                         /*
                          * do op codes for glide symbols, like 'a','c','d' or 'e'
                          */
-                        if (extLength[i] == 'a' || extLength[i] == 'b' || extLength[i] == 'c' || extLength[i] == 'd' || extLength[i] == 'e')
+                        if (positionChars[i] == 'a' || positionChars[i] == 'b' || positionChars[i] == 'c' || positionChars[i] == 'd' || positionChars[i] == 'e')
                         {
-                            var trutimementsMirror = new List<IGH_GeometricGoo>();
-                            for (int fei = 0; fei < geoResult.Count; fei++)
+                            var glideList = new List<IGH_GeometricGoo>();
+                            for (int glideIndex = 0; glideIndex < geoResult.Count; glideIndex++)
                             {
-                                IGH_GeometricGoo dgeoResult = geoResult[fei].DuplicateGeometry();
-                                GH_GeometricGooWrapper dugeoResult = new GH_GeometricGooWrapper();
-                                dugeoResult.CastFrom(dgeoResult);
-                                symOp.Geometry = dugeoResult;
+                                IGH_GeometricGoo dupItem = geoResult[glideIndex].DuplicateGeometry();
+                                GH_GeometricGooWrapper wrapper = new GH_GeometricGooWrapper();
+                                wrapper.CastFrom(dupItem);
+                                symOp.Geometry = wrapper;
                                 symOp.Glide();
-                                GH_GeometricGooWrapper trutimemResult = symOp.GeometryOut;
-                                trutimementsMirror.Add(geoResult[fei]);
-                                trutimementsMirror.Add(trutimemResult);
+                                GH_GeometricGooWrapper glideResult = symOp.GeometryOut;
+                                glideList.Add(geoResult[glideIndex]);
+                                glideList.Add(glideResult);
                             }
-                            geoResult = trutimementsMirror;
+                            geoResult = glideList;
                         }
-                        if (extLength[i] == '1')
+                        if (positionChars[i] == '1')
                         {
                         }
                     }
