@@ -131,9 +131,9 @@ namespace TelteBex
 
             var ParentPathIndex = CellIndicesTree.Branch(LocalPath);
             GH_Path NewPath = LocalPath;
-            GH_Path NewPath3 = CellIndicesTree[NewPath, 0];
+            GH_Path CornerPath = CellIndicesTree[NewPath, 0];
 
-            double[] TransformedPointLocHH = PositionTree[NewPath3, 0];
+            double[] TransformedPointLocHH = PositionTree[CornerPath, 0];
             Point3d TransformedPointHH = new Point3d(TransformedPointLocHH[0], TransformedPointLocHH[1], TransformedPointLocHH[2]);
 
             repList.Add(TransformedPointHH);
@@ -142,63 +142,63 @@ namespace TelteBex
             // the cell counts.
             if (NewPath[0] == (CtA - 1))
             {
-                NewPath3 = CellIndicesTree[NewPath, 1];
+                CornerPath = CellIndicesTree[NewPath, 1];
 
-                double[] TransformedPointLocEE = PositionTree[NewPath3, 0];
+                double[] TransformedPointLocEE = PositionTree[CornerPath, 0];
                 Point3d TransformedPointEE = new Point3d(TransformedPointLocEE[0], TransformedPointLocEE[1], TransformedPointLocEE[2]);
                 repList.Add(TransformedPointEE);
             }
 
             if (NewPath[0] == (CtA - 1) && NewPath[1] == (CtB - 1))
             {
-                NewPath3 = CellIndicesTree[NewPath, 2];
+                CornerPath = CellIndicesTree[NewPath, 2];
 
-                double[] TransformedPointLocFF = PositionTree[NewPath3, 0];
+                double[] TransformedPointLocFF = PositionTree[CornerPath, 0];
                 Point3d TransformedPointFF = new Point3d(TransformedPointLocFF[0], TransformedPointLocFF[1], TransformedPointLocFF[2]);
                 repList.Add(TransformedPointFF);
             }
 
             if (NewPath[1] == (CtB - 1))
             {
-                NewPath3 = CellIndicesTree[NewPath, 3];
+                CornerPath = CellIndicesTree[NewPath, 3];
 
-                double[] TransformedPointLocGG = PositionTree[NewPath3, 0];
+                double[] TransformedPointLocGG = PositionTree[CornerPath, 0];
                 Point3d TransformedPointGG = new Point3d(TransformedPointLocGG[0], TransformedPointLocGG[1], TransformedPointLocGG[2]);
                 repList.Add(TransformedPointGG);
             }
 
             if (NewPath[2] == (CtC - 1))
             {
-                NewPath3 = CellIndicesTree[NewPath, 4];
+                CornerPath = CellIndicesTree[NewPath, 4];
 
-                double[] TransformedPointLocBB = PositionTree[NewPath3, 0];
+                double[] TransformedPointLocBB = PositionTree[CornerPath, 0];
                 Point3d TransformedPointBB = new Point3d(TransformedPointLocBB[0], TransformedPointLocBB[1], TransformedPointLocBB[2]);
                 repList.Add(TransformedPointBB);
             }
 
             if (NewPath[0] == (CtA - 1) && NewPath[2] == (CtC - 1))
             {
-                NewPath3 = CellIndicesTree[NewPath, 5];
+                CornerPath = CellIndicesTree[NewPath, 5];
 
-                double[] TransformedPointLocCC = PositionTree[NewPath3, 0];
+                double[] TransformedPointLocCC = PositionTree[CornerPath, 0];
                 Point3d TransformedPointCC = new Point3d(TransformedPointLocCC[0], TransformedPointLocCC[1], TransformedPointLocCC[2]);
                 repList.Add(TransformedPointCC);
             }
 
             if (NewPath[0] == (CtA - 1) && NewPath[1] == (CtB - 1) && NewPath[2] == (CtC - 1))
             {
-                NewPath3 = CellIndicesTree[NewPath, 6];
+                CornerPath = CellIndicesTree[NewPath, 6];
 
-                double[] TransformedPointLocAA = PositionTree[NewPath3, 0];
+                double[] TransformedPointLocAA = PositionTree[CornerPath, 0];
                 Point3d TransformedPointAA = new Point3d(TransformedPointLocAA[0], TransformedPointLocAA[1], TransformedPointLocAA[2]);
                 repList.Add(TransformedPointAA);
             }
 
             if (NewPath[1] == (CtB - 1) && NewPath[2] == (CtC - 1))
             {
-                NewPath3 = CellIndicesTree[NewPath, 7];
+                CornerPath = CellIndicesTree[NewPath, 7];
 
-                double[] TransformedPointLocDD = PositionTree[NewPath3, 0];
+                double[] TransformedPointLocDD = PositionTree[CornerPath, 0];
                 Point3d TransformedPointDD = new Point3d(TransformedPointLocDD[0], TransformedPointLocDD[1], TransformedPointLocDD[2]);
                 repList.Add(TransformedPointDD);
             }
