@@ -318,7 +318,7 @@ namespace TelteBex
                                     //creates a new container to store the mirrored results
                                     var tempList2 = new List<IGH_GeometricGoo>();
                                     //second index to count up and provide correct results
-                                    for (var geoIndex2 = 0; geoIndex2 < geoResult.Count; geoIndex2++)
+                                    for (int geoIndex2 = 0; geoIndex2 < geoResult.Count; geoIndex2++)
                                     {
                                         //here is the sub that duplicates the elements
                                         IGH_GeometricGoo dupItem = geoResult[geoIndex2].DuplicateGeometry();
